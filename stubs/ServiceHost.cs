@@ -56,36 +56,39 @@ namespace System.ServiceModel
 
         private void Serve()
         {
-            while (true)
+            while (listener.IsListening)
             {
-                HttpListenerContext context;
                 try
                 {
-                    context = listener.GetContext();
+                    Answer(listener.GetContext());
                 }
                 catch (Exception)
                 {
-                    return;
+                    // The host was closed, or the client went away before its reply.
                 }
-                Message reply;
-                try
-                {
-                    reply = Reply(context.Request.InputStream);
-                }
-                catch (Exception fault)
-                {
-                    fault = fault is TargetInvocationException ? fault.InnerException : fault;
-                    reply = Message.CreateMessage(MessageVersion.Soap11, new FaultCode("Server"), fault.Message, null);
-                    context.Response.StatusCode = 500;
-                }
-                MemoryStream buffer = new MemoryStream();
-                using (XmlWriter writer = XmlWriter.Create(buffer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
-                {
-                    reply.WriteMessage(writer);
-                }
-                context.Response.ContentType = "text/xml; charset=utf-8";
-                context.Response.Close(buffer.ToArray(), false);
             }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            Message reply;
+            try
+            {
+                reply = Reply(context.Request.InputStream);
+            }
+            catch (Exception fault)
+            {
+                fault = fault is TargetInvocationException ? fault.InnerException : fault;
+                reply = Message.CreateMessage(MessageVersion.Soap11, new FaultCode("Server"), fault.Message, null);
+                context.Response.StatusCode = 500;
+            }
+            MemoryStream buffer = new MemoryStream();
+            using (XmlWriter writer = XmlWriter.Create(buffer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
+            {
+                reply.WriteMessage(writer);
+            }
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            context.Response.Close(buffer.ToArray(), true);
         }
 
         private Message Reply(Stream request)
