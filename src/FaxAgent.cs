@@ -24,28 +24,42 @@ namespace BRIRONIX
             this.server = server;
         }
 
-        /// <summary>
-        /// A channel of the given module, counted from 0 within that module.
-        /// </summary>
-        private FaxChannel Channel(Int32 module, Int32 channel)
+        private FaxChannel[] Module(Int32 module)
         {
             if (module < 0 || module >= server.Modules.Length)
             {
                 throw new ArgumentOutOfRangeException("module", module, "Unknown module " + module);
             }
-            if (channel < 0 || channel >= server.Modules[module].Length)
-            {
-                throw new ArgumentOutOfRangeException("channel", channel, "Unknown channel " + channel + " of module " + module);
-            }
-            return server.Modules[module][channel];
+            return server.Modules[module];
         }
 
         /// <summary>
-        /// A channel counted across all modules in order, module 0's first.
+        /// Every channel, counted across all modules in order, module 0's first.
+        /// </summary>
+        private FaxChannel[] Channels()
+        {
+            return server.Modules.SelectMany(module => module).ToArray();
+        }
+
+        /// <summary>
+        /// A channel of the given module, counted from 0 within that module.
+        /// </summary>
+        private FaxChannel Channel(Int32 module, Int32 channel)
+        {
+            FaxChannel[] lines = Module(module);
+            if (channel < 0 || channel >= lines.Length)
+            {
+                throw new ArgumentOutOfRangeException("channel", channel, "Unknown channel " + channel + " of module " + module);
+            }
+            return lines[channel];
+        }
+
+        /// <summary>
+        /// A channel counted across all modules.
         /// </summary>
         private FaxChannel Channel(Int32 channel)
         {
-            FaxChannel[] all = server.Modules.SelectMany(module => module).ToArray();
+            FaxChannel[] all = Channels();
             if (channel < 0 || channel >= all.Length)
             {
                 throw new ArgumentOutOfRangeException("channel", channel, "Unknown channel " + channel);
@@ -289,12 +303,12 @@ namespace BRIRONIX
 
         public Int32 GetFSActiveChannel()
         {
-            return server.Modules.SelectMany(module => module).Count(line => line.IsActive);
+            return Channels().Count(line => line.IsActive);
         }
 
         public Int32 GetFSUtilization()
         {
-            Int32 enabled = server.Modules.SelectMany(module => module).Count(line => line.Enabled);
+            Int32 enabled = Channels().Count(line => line.Enabled);
             return enabled == 0 ? 0 : GetFSActiveChannel() * 100 / enabled;
         }
 
@@ -340,11 +354,7 @@ namespace BRIRONIX
 
         public Int32 GetChannelCount(Int32 module)
         {
-            if (module < 0 || module >= server.Modules.Length)
-            {
-                throw new ArgumentOutOfRangeException("module", module, "Unknown module " + module);
-            }
-            return server.Modules[module].Length;
+            return Module(module).Length;
         }
 
         public ArrayList GetChannelCount()
@@ -401,7 +411,7 @@ namespace BRIRONIX
             {
                 job = (FaxAgentJob)new DataContractSerializer(typeof(FaxAgentJob)).ReadObject(stream);
             }
-            FaxChannel line = server.Modules.SelectMany(module => module).FirstOrDefault(each => each.LocalID == job.LocalID);
+            FaxChannel line = Channels().FirstOrDefault(each => each.LocalID == job.LocalID);
             if (line == null)
             {
                 throw new ArgumentException("No channel has the local ID " + job.LocalID, "file");
@@ -447,9 +457,8 @@ namespace BRIRONIX
             {
                 return "Fax server not started";
             }
-            FaxChannel[] all = server.Modules.SelectMany(module => module).ToArray();
             Func<FaxChannel, Boolean> free = each => each.Enabled && each.SendEnabled && !each.IsActive;
-            Int32 number = faxChannel ?? Array.FindIndex(all, each => free(each));
+            Int32 number = faxChannel ?? Array.FindIndex(Channels(), each => free(each));
             if (number < 0)
             {
                 return "No free channel";

@@ -2,8 +2,10 @@
 // members the fax agent calls. Settings are saved with XmlSerializer; a fax is "sent" in the
 // background, one page each PageTime, after its TIFF's pages are counted. It reaches no network.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Xml.Serialization;
@@ -72,27 +74,17 @@ namespace WelsaRix.FaxServer
         {
             ConfigurationPath = configurationPath;
             FaxServerSettings settings = File.Exists(configurationPath) ? Read() : new FaxServerSettings();
-            Modules = settings.Modules;
+            Modules = settings.Modules ?? Enumerable.Range(0, 2).Select(module => Enumerable.Range(0, 4).Select(channel => new FaxChannel()).ToArray()).ToArray();
             PLKCode = settings.PLKCode ?? "";
-            if (Modules == null)
+            foreach (FaxChannel channel in Channels)
             {
-                Modules = new FaxChannel[2][];
-                for (Int32 module = 0; module < Modules.Length; module++)
-                {
-                    Modules[module] = new FaxChannel[4];
-                    for (Int32 channel = 0; channel < 4; channel++)
-                    {
-                        Modules[module][channel] = new FaxChannel();
-                    }
-                }
+                channel.GoBack();
             }
-            foreach (FaxChannel[] module in Modules)
-            {
-                foreach (FaxChannel channel in module)
-                {
-                    channel.GoBack();
-                }
-            }
+        }
+
+        private IEnumerable<FaxChannel> Channels
+        {
+            get { return Modules.SelectMany(module => module); }
         }
 
         public FaxChannel[][] Modules { get; private set; }
@@ -128,12 +120,9 @@ namespace WelsaRix.FaxServer
 
         public void Stop()
         {
-            foreach (FaxChannel[] module in Modules)
+            foreach (FaxChannel channel in Channels)
             {
-                foreach (FaxChannel channel in module)
-                {
-                    Cancel(channel);
-                }
+                Cancel(channel);
             }
             IsStarted = false;
         }
@@ -167,18 +156,15 @@ namespace WelsaRix.FaxServer
 
         public void ConfigureAllChannels()
         {
-            foreach (FaxChannel[] module in Modules)
+            foreach (FaxChannel channel in Channels)
             {
-                foreach (FaxChannel channel in module)
+                lock (channel)
                 {
-                    lock (channel)
+                    if (!channel.IsActive)
                     {
-                        if (!channel.IsActive)
-                        {
-                            channel.GoBack();
-                            channel.ConnectTime = 0;
-                            channel.CurrentPage = 0;
-                        }
+                        channel.GoBack();
+                        channel.ConnectTime = 0;
+                        channel.CurrentPage = 0;
                     }
                 }
             }
