@@ -7,7 +7,7 @@ namespace BRIRONIX
     /// <summary>
     /// The namespace is part of the wire contract, so both ends must use the same string.
     /// </summary>
-    [DataContractAttribute(Namespace = "http://agent.example/services/wf/Data/")]
+    [DataContract(Namespace = "http://agent.example/services/wf/Data/")]
     public class FaxAgentJob
     {
        
